@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public partial class HPLook : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		GetPlayer();
+	}
+	
+	/// <summary>
+	/// Keeps the last tagged object that is not this one, so with several other players the bar
+	/// faces whichever FindGameObjectsWithTag returned last.
+	/// </summary>
+	void GetPlayer()
+	{
+		GameObject[] p=GameObject.FindGameObjectsWithTag("Player");
+		foreach(GameObject q in p)
+		{
+			// To make sure this isn't the "Player" you attached the script to and it was the "Player" playing the game, they need separate tags
+			if(q != this.gameObject)
+			{
+			// Grab the player from the tagged game object
+			player=q.transform;
+			}
+		}
+	}
+	// Update is called once per frame
+	void Update () {
+	
+		if(player)
+		{
+			// Double check to make sure and if so do the stuff
+			if(player != this.gameObject)
+			{
+				// Do the billboarding of the HP bar
+				Vector3 call= new Vector3(2*hpbar.position.x - player.position.x,2*hpbar.position.y - player.position.y,2*hpbar.position.z - player.position.z);
+				// Levelling y keeps the bar upright instead of tilting.
+				call.y = player.position.y;
+				hpbar.LookAt(call);
+			}	
+			else
+			{
+				// The player found is this object itself, so keep on looking
+				GetPlayer ();
+			}
+		}
+	}// End Update
+}
