@@ -1,6 +1,8 @@
 using UnityEngine;
 
 public partial class HPLook : MonoBehaviour {
+	public Transform player;
+	public Transform hpbar;
 
 	// Use this for initialization
 	void Start () {

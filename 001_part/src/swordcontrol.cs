@@ -1,6 +1,9 @@
 using UnityEngine;
 
 public partial class swordcontrol : MonoBehaviour {
+	public float minSwipeDistY = 0.1f;
+	public float minSwipeDistX = 0.1f;
+	public Vector2 startPos;
 
 	// Update is called once per frame
 	void Update () {

@@ -1,0 +1,19 @@
+// The scenes of the game, built in code (engine scenes are not written), with their prefabs.
+using UnityEngine;
+
+public static class Scenes {
+	public static void Register () {
+		Engine.Scenes ["Logo"] = () => Obj ("Logo").AddComponent<startlogo> ();
+		Engine.Scenes ["City"] = () => { };
+		foreach (string name in new[] { "Dungeon", "Forest", "DungeonBoss", "ForestBoss" })
+			Engine.Scenes [name] = () => { };
+		Engine.Scenes ["Arena"] = () => { };
+	}
+
+	static GameObject Obj (string name, GameObject parent = null, float x = 0, float y = 0, float z = 0) {
+		var g = new GameObject (name);
+		g.transform.parent = parent?.transform;
+		g.transform.localPosition = new Vector3 (x, y, z);
+		return g;
+	}
+}
