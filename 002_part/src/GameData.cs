@@ -86,6 +86,7 @@ public class GameData
         this.skillslevel = playersettings.skillslevel;
         this.potionlevel = playersettings.potionlevel;
         this.swordlevel = playersettings.swordlevel;
+        this.gold = playersettings.gold;
         this.spawnscene = QuestGenerator.spawnscene;
         this.missiontype = QuestGenerator.missiontype;
         this.spawnplace = QuestGenerator.spawnplace;
@@ -115,6 +116,7 @@ public class GameData
         playersettings.skillslevel = result.skillslevel;
         playersettings.potionlevel = result.potionlevel;
         playersettings.swordlevel = result.swordlevel;
+        playersettings.gold = result.gold;
         QuestGenerator.spawnscene = result.spawnscene;
         QuestGenerator.missiontype = result.missiontype;
         QuestGenerator.spawnplace = result.spawnplace;
