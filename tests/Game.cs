@@ -1,5 +1,6 @@
 // What every test shares: the example's scene table, a save folder of its own, frames to run.
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
@@ -12,6 +13,15 @@ static class Game {
 		Application.persistentDataPath = Directory.CreateTempSubdirectory ().FullName;
 		Scenes.Register ();
 	}
+
+	// Saves the live values, which the scene's Start loads again, and runs the scene's first frame.
+	public static void Start (string scene) {
+		GameData.getInstance ().save ();
+		Engine.Load (scene);
+		Frames (1);
+	}
+
+	public static T Get<T> () => Engine.All<T> ().First ();
 
 	public static void Frames (int n) {
 		for (; n > 0; n--)

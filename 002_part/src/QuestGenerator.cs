@@ -69,9 +69,9 @@ public class QuestGenerator : MonoBehaviour {
 			playersettings.gold += 25 * playersettings.level/2;
 			Application.LoadLevel ("City");
 		}
-		// defeatednumber is not reset here, so kills carry into the next kill quest.
 		missiontype = 0;
 		defeatnumber = 0;
+		defeatednumber = 0;
 		spawnscene = 0;
 		spawnplace = 0;
 		GameData.getInstance ().save ();

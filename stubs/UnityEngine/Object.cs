@@ -7,7 +7,8 @@ using N = System.Numerics;
 #pragma warning disable 660, 661
 namespace UnityEngine {
 	public class Object {
-		public string name;
+		string objectName;
+		public virtual string name { get => objectName; set => objectName = value; }
 		internal bool destroyed;
 
 		static bool Dead (Object o) => o is null || o.destroyed;
@@ -90,6 +91,7 @@ namespace UnityEngine {
 
 	public class Component : Object {
 		public GameObject gameObject { get; internal set; }
+		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public Transform transform => gameObject.transform;
 		public string tag => gameObject.tag;
 		public bool CompareTag (string tag) => gameObject.tag == tag;
