@@ -8,7 +8,7 @@ public static class Scenes {
 		Engine.Scenes ["Logo"] = () => Obj ("Logo").AddComponent<startlogo> ();
 		Engine.Scenes ["City"] = City;
 		foreach (string name in new[] { "Dungeon", "Forest", "DungeonBoss", "ForestBoss" })
-			Engine.Scenes [name] = () => QuestScene ();
+			Engine.Scenes [name] = () => QuestScene (name);
 		Engine.Scenes ["Arena"] = () => { };
 	}
 
@@ -21,9 +21,75 @@ public static class Scenes {
 		Obj ("Network").AddComponent<NetworkButton> ();
 	}
 
-	static void QuestScene () {
+	static void QuestScene (string scene) {
 		Settings ();
+		Obj ("BattleManager").AddComponent<BattleManager> ();
+		Obj ("NetworkBattleManager").AddComponent<NetworkBattleManager> ();
 		Quests (false);
+		var pause = Obj ("Pause").AddComponent<PauseMenu> ();
+		string[] labels = { "Resume", "Quest", "GoToCity" };
+		pause.Buttons = new Button [3];
+		pause.Images = new Image [3];
+		pause.Texts = new Text [3];
+		for (int i = 0; i < 3; i++) {
+			GameObject button = Obj (labels [i], pause.gameObject);
+			pause.Buttons [i] = button.AddComponent<Button> ();
+			pause.Images [i] = button.AddComponent<Image> ();
+			pause.Texts [i] = button.AddComponent<Text> ();
+			pause.Texts [i].text = labels [i];
+		}
+		pause.QuestText = Add<Text> ("QuestText", pause.gameObject);
+		Canvas ();
+		var players = Obj ("PlayerSpawner").AddComponent<playerspawner> ();
+		players.player = PlayerPrefab ();
+		players.spawner = new[] { Obj ("Spawn0", players.gameObject).transform, Obj ("Spawn1", players.gameObject, 2).transform, Obj ("Spawn2", players.gameObject, -2).transform };
+		var enemies = Obj ("EnemySpawner", null, 0, 0, 8).AddComponent<enemyspawner> ();
+		enemies.enemy = new[] { scene == "Dungeon" ? Monster<golem> ("Golem") : scene == "Forest" ? Monster<Slime> ("Slime")
+			: scene == "DungeonBoss" ? Monster<golemboss> ("GolemBoss") : Monster<Slimeboss> ("SlimeBoss") };
+	}
+
+	static void Canvas () {
+		GameObject canvas = Obj ("Canvas");
+		canvas.AddComponent<buttonscamera> ().canvas = canvas.AddComponent<Canvas> ();
+	}
+
+	static Transform PlayerPrefab () {
+		GameObject g = Obj ("Player");
+		g.tag = "Player";
+		g.AddComponent<Collider> ().radius = 1;
+		Fighter (g.AddComponent<Player> (), g);
+		return Engine.Prefab (g).transform;
+	}
+
+	// The parts that Player and playernetwork alike use, under the same field names; gives back
+	// the player's camera and HUD canvas.
+	static (Camera, Canvas) Fighter (dynamic p, GameObject g) {
+		p.player = Add<Animation> ("Model", g).gameObject;
+		GameObject sword = Obj ("Sword", g, 0.5f, 1);
+		sword.AddComponent<ParticleSystem> ();
+		sword.AddComponent<swordcontrol> ();
+		p.sword = sword;
+		Canvas hud = Add<Canvas> ("HUD", g);
+		p.HPbar = Add<Image> ("HPbar", hud.gameObject);
+		p.HPbarNet = Add<Image> ("HPbarNet", g, 0, 2.5f);
+		p.MPbar = Add<Image> ("MPbar", hud.gameObject);
+		p.XPbar = Add<Image> ("XPbar", hud.gameObject);
+		p.potionimage = Add<Image> ("potionimage", hud.gameObject);
+		p.XPvalue = Add<Text> ("XPvalue", hud.gameObject);
+		p.leveltext = Add<Text> ("leveltext", hud.gameObject);
+		return (Add<Camera> ("Camera", g, 0, 3, -6), hud);
+	}
+
+	static Transform Monster<T> (string name) where T : MonoBehaviour, new () {
+		GameObject g = Obj (name);
+		g.tag = "Enemy";
+		dynamic monster = g.AddComponent<T> ();
+		g.AddComponent<Collider> ().radius = 1;
+		monster.enemy = Add<Animation> ("Model", g).gameObject;
+		var look = Add<HPLook> ("HPBar", g, 0, 2.5f);
+		look.hpbar = look.transform;
+		monster.HPbar = look.gameObject.AddComponent<Image> ();
+		return Engine.Prefab (g).transform;
 	}
 
 	// The boss button is only used in the City.
@@ -46,7 +112,8 @@ public static class Scenes {
 		settings.AddComponent<NetworkView> ().isMine = true;
 	}
 
-	static T Add<T> (string name, GameObject parent) where T : Component, new () => Obj (name, parent).AddComponent<T> ();
+	static T Add<T> (string name, GameObject parent, float x = 0, float y = 0, float z = 0) where T : Component, new () =>
+		Obj (name, parent, x, y, z).AddComponent<T> ();
 
 	static GameObject Obj (string name, GameObject parent = null, float x = 0, float y = 0, float z = 0) {
 		var g = new GameObject (name);

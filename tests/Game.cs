@@ -1,4 +1,5 @@
 // What every test shares: the example's scene table, a save folder of its own, frames to run.
+using System;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -21,7 +22,7 @@ static class Game {
 		Frames (1);
 	}
 
-	public static T Get<T> () => Engine.All<T> ().First ();
+	public static T Get<T> (Func<T, bool> where = null) => Engine.All<T> ().First (where ?? (t => true));
 
 	public static void Frames (int n) {
 		for (; n > 0; n--)

@@ -36,8 +36,8 @@ public partial class HPLook : MonoBehaviour {
 			{
 				// Do the billboarding of the HP bar
 				Vector3 call= new Vector3(2*hpbar.position.x - player.position.x,2*hpbar.position.y - player.position.y,2*hpbar.position.z - player.position.z);
-				// Levelling y keeps the bar upright instead of tilting.
-				call.y = player.position.y;
+				// Levelling y with the bar's own height keeps the bar upright instead of tilting.
+				call.y = hpbar.position.y;
 				hpbar.LookAt(call);
 			}	
 			else

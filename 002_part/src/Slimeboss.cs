@@ -23,8 +23,8 @@ public class Slimeboss : MonoBehaviour {
 
 	void Start ()
 	{
-		// Unlike the golem, HP is 100*level/2, so level 1 gives only 50.
-		HP = 100*playersettings.level/2; //health regeneration
+		// Boss HP, as the golem boss has: level 1 gives 200.
+		HP = 100*playersettings.level*2; //health regeneration
 		StartHP = HP;
 	}
 
