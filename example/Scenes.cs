@@ -9,7 +9,7 @@ public static class Scenes {
 		Engine.Scenes ["City"] = City;
 		foreach (string name in new[] { "Dungeon", "Forest", "DungeonBoss", "ForestBoss" })
 			Engine.Scenes [name] = () => QuestScene (name);
-		Engine.Scenes ["Arena"] = () => { };
+		Engine.Scenes ["Arena"] = Arena;
 	}
 
 	static void City () {
@@ -46,6 +46,24 @@ public static class Scenes {
 		var enemies = Obj ("EnemySpawner", null, 0, 0, 8).AddComponent<enemyspawner> ();
 		enemies.enemy = new[] { scene == "Dungeon" ? Monster<golem> ("Golem") : scene == "Forest" ? Monster<Slime> ("Slime")
 			: scene == "DungeonBoss" ? Monster<golemboss> ("GolemBoss") : Monster<Slimeboss> ("SlimeBoss") };
+	}
+
+	static void Arena () {
+		Settings ();
+		Obj ("Network").AddComponent<networktruefalse> ();
+		NetworkPlayer ("Player1", true, 0);
+		NetworkPlayer ("Player2", false, 1.5f);
+	}
+
+	// Player2 is the other peer's player: the calls it sends reach it here.
+	static void NetworkPlayer (string name, bool mine, float z) {
+		GameObject g = Obj (name, null, 0, 0, z);
+		g.tag = "Player";
+		var player = g.AddComponent<playernetwork> ();
+		g.AddComponent<NetworkView> ().isMine = mine;
+		g.AddComponent<Collider> ().radius = 1;
+		(player.thiscamera, player.mycanvas) = Fighter (player, g);
+		player.dietext = Add<Text> ("DieText", g);
 	}
 
 	static void Canvas () {

@@ -64,7 +64,7 @@ public class playersettings : MonoBehaviour
 	}
 	
 	[RPC]
-	public virtual void GetPlayerInfos (int newlevel, int newxp, int newstartxp, int newHP, int newMP, int newskillslevel, int newpotionlevel, int newswordlevel)
+	public virtual void GetPlayerInfos (int newlevel, float newxp, float newstartxp, float newHP, float newMP, int newskillslevel, int newpotionlevel, int newswordlevel)
 	{
 		if (!GetComponent<NetworkView>().isMine)
 			return;

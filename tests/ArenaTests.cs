@@ -1,0 +1,68 @@
+using UnityEngine;
+using UnityStandardAssets.CrossPlatformInput;
+using Xunit;
+
+public class ArenaTests {
+	static playernetwork Local, Other;
+
+	static void Enter () {
+		playersettings.level = playersettings.swordlevel = 1;
+		playersettings.xp = 0;
+		Game.Start ("Arena");
+		Game.Frames (1);
+		Local = GameObject.Find ("Player1").GetComponent<playernetwork> ();
+		Other = GameObject.Find ("Player2").GetComponent<playernetwork> ();
+	}
+
+	[Fact]
+	public void LocalPlayerMovesAndHitsTheOtherOnceASwing () {
+		Enter ();
+		Assert.True (Local.thiscamera.enabled && Local.mycanvas.enabled);
+		Assert.False (Other.thiscamera.enabled || Other.mycanvas.enabled);
+		CrossPlatformInputManager.SetAxis ("Vertical", 1);
+		Game.Frames (6);
+		CrossPlatformInputManager.SetAxis ("Vertical", 0);
+		Assert.Equal (0.4f, Local.transform.position.z, 0.001f);
+		Assert.Equal (1.5f, Other.transform.position.z);
+		Local.time = 0;
+		Input.touches = new[] { new Touch { phase = TouchPhase.Began } };
+		Game.Frames (1);
+		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2 (0, 300) } };
+		Game.Frames (2);
+		int hp = Other.HP;
+		Assert.True (hp < 100);
+		Game.Frames (15);
+		Assert.Equal (hp, Other.HP);
+	}
+
+	[Fact]
+	public void OtherPeersStateReachesOnlyItsPlayerWhichHitsBack () {
+		Enter ();
+		GameObject.Find ("Player1").GetComponent<NetworkView> ().Receive ("GetInfos", "5", "100", "2", "1", "1", "0", "1", "1", "False");
+		Assert.Equal ((100, 0), (Local.HP, Local.animations));
+		GameObject.Find ("Player2").GetComponent<NetworkView> ().Receive ("GetInfos", "50", "100", "2", "1", "1", "0", "1", "1", "False");
+		Assert.Equal ((50, 2), (Other.HP, Other.animations));
+		Game.Frames (10);
+		Assert.InRange (Local.HP, 80, 90);
+	}
+
+	[Fact]
+	public void LocalPlayerDiesAndRespawnsAfter500Frames () {
+		Enter ();
+		Local.HP = 0;
+		Game.Frames (1);
+		Assert.Equal ("You DiedRespawn Time1", Local.dietext.text);
+		Assert.False (Local.mycanvas.enabled);
+		Game.Frames (499);
+		Assert.Equal ((100, "", 5f), (Local.HP, Local.dietext.text, playersettings.xp));
+		Assert.True (Local.mycanvas.enabled);
+	}
+
+	[Fact]
+	public void BothPlayersStateIsSent () {
+		Enter ();
+		Assert.StartsWith ("GetPlayerInfos(1, 0, 50, ", GameObject.Find ("Settings").GetComponent<NetworkView> ().lastSent);
+		Assert.StartsWith ("GetInfos(100, 100, 0, 1, ", GameObject.Find ("Player1").GetComponent<NetworkView> ().lastSent);
+		Assert.Null (GameObject.Find ("Player2").GetComponent<NetworkView> ().lastSent);
+	}
+}
