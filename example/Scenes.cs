@@ -19,6 +19,23 @@ public static class Scenes {
 		foreach (var f in typeof (UpdateItems).GetFields (BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 			f.SetValue (shop, Add<Text> (f.Name, shop.gameObject));
 		Obj ("Network").AddComponent<NetworkButton> ();
+		Canvas ();
+		GameObject ball = Obj ("Ball", null, 0, 0.5f);
+		ball.AddComponent<Rigidbody> ();
+		ball.AddComponent<Collider> ();
+		ball.AddComponent<RollABall> ().speed = 300;
+		GameObject camera = Obj ("Camera", null, 0, 2, -10);
+		camera.AddComponent<Camera> ();
+		camera.AddComponent<SmoothFollow2D> ().target = ball.transform;
+		camera.AddComponent<CameraControler> ().alvo = ball.transform;
+		var shadow = Obj ("Shadow").AddComponent<FollowTransform> ();
+		shadow.targetTransform = ball.transform;
+		shadow.faceForward = true;
+		GameObject water = Obj ("Water");
+		GameObject reflection = Obj ("Reflection", null, 0, 5, -5);
+		reflection.transform.rotation = Quaternion.Euler (45, 0, 0);
+		reflection.AddComponent<Camera> ();
+		reflection.AddComponent<ObliqueNear> ().plane = water.transform;
 	}
 
 	static void QuestScene (string scene) {
