@@ -26,8 +26,8 @@ public static class Commands {
 			case "axis" when w.Length == 3 && (w [1] == "Horizontal" || w [1] == "Vertical"):
 				CrossPlatformInputManager.SetAxis (w [1], Number (w [2]));
 				break;
-			case "touch" when w.Length == 4 && Enum.TryParse (w [1], out TouchPhase phase) && !char.IsDigit (w [1] [0]):
-				Input.touches = new[] { new Touch { phase = phase, position = new Vector2 (Number (w [2]), Number (w [3])) } };
+			case "touch" when w.Length == 4 && Enum.GetNames<TouchPhase> ().Contains (w [1]):
+				Input.touches = new[] { new Touch { phase = Enum.Parse<TouchPhase> (w [1]), position = new Vector2 (Number (w [2]), Number (w [3])) } };
 				break;
 			case "tilt" when w.Length == 4:
 				Input.acceleration = new Vector3 (Number (w [1]), Number (w [2]), Number (w [3]));

@@ -52,8 +52,7 @@ namespace UnityEngine {
 		// The rotation whose z axis points along forward, with its y axis as near to up as it can be.
 		public static Quaternion LookRotation (Vector3 forward, Vector3 up) {
 			N.Vector3 f = N.Vector3.Normalize (forward), r = N.Vector3.Cross (up, f);
-			if (r.LengthSquared () < 1e-10f) r = N.Vector3.Cross (N.Vector3.UnitX, f).Y >= 0 ? N.Vector3.UnitX : -N.Vector3.UnitX;
-			r = N.Vector3.Normalize (r);
+			r = r.LengthSquared () < 1e-10f ? N.Vector3.UnitX : N.Vector3.Normalize (r);
 			N.Vector3 u = N.Vector3.Cross (f, r);
 			return N.Quaternion.CreateFromRotationMatrix (new N.Matrix4x4 (r.X, r.Y, r.Z, 0, u.X, u.Y, u.Z, 0, f.X, f.Y, f.Z, 0, 0, 0, 0, 1));
 		}
