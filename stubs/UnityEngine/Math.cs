@@ -69,7 +69,6 @@ namespace UnityEngine {
 		internal Matrix4x4 (N.Matrix4x4 m) { this.m = m; }
 		public float this [int i] { get => m [i % 4, i / 4]; set => m [i % 4, i / 4] = value; }
 		public Matrix4x4 inverse { get { N.Matrix4x4.Invert (m, out var r); return new Matrix4x4 (r); } }
-		public static Matrix4x4 operator * (Matrix4x4 a, Matrix4x4 b) => new Matrix4x4 (a.m * b.m);
 		public static Vector4 operator * (Matrix4x4 a, Vector4 v) => N.Vector4.Transform (v, N.Matrix4x4.Transpose (a.m));
 		public Vector3 MultiplyPoint (Vector3 p) { Vector4 r = this * new Vector4 (p.x, p.y, p.z, 1); return new Vector3 (r.x, r.y, r.z) / r.w; }
 		public Vector3 MultiplyVector (Vector3 v) { Vector4 r = this * (Vector4)v; return new Vector3 (r.x, r.y, r.z); }
