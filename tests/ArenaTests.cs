@@ -25,10 +25,9 @@ public class ArenaTests {
 		Assert.Equal (0.4f, Local.transform.position.z, 0.001f);
 		Assert.Equal (1.5f, Other.transform.position.z);
 		Local.time = 0;
-		Input.touches = new[] { new Touch { phase = TouchPhase.Began } };
+		Game.Touch (TouchPhase.Began, 0);
+		Game.Touch (TouchPhase.Moved, 300);
 		Game.Frames (1);
-		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2 (0, 300) } };
-		Game.Frames (2);
 		int hp = Other.HP;
 		Assert.True (hp < 100);
 		Game.Frames (15);

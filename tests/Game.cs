@@ -24,6 +24,12 @@ static class Game {
 
 	public static T Get<T> (Func<T, bool> where = null) => Engine.All<T> ().First (where ?? (t => true));
 
+	// A touch at height y, for one frame.
+	public static void Touch (TouchPhase phase, float y) {
+		Input.touches = new[] { new UnityEngine.Touch { phase = phase, position = new Vector2 (0, y) } };
+		Frames (1);
+	}
+
 	public static void Frames (int n) {
 		for (; n > 0; n--)
 			Engine.Frame ();

@@ -16,11 +16,6 @@ public class QuestSceneTests {
 		return Game.Get<Player> ();
 	}
 
-	static void Touch (TouchPhase phase, float y) {
-		Input.touches = new[] { new Touch { phase = phase, position = new Vector2 (0, y) } };
-		Game.Frames (1);
-	}
-
 	[Fact]
 	public void SwipeHitsTheTouchingMonsterAfter20FramesAndTheKillPays () {
 		Player player = Enter ("Dungeon", 2);
@@ -29,8 +24,8 @@ public class QuestSceneTests {
 		player.time = 0;
 		Game.Frames (1);
 		BattleManager.playerattak = false;
-		Touch (TouchPhase.Began, 0);
-		Touch (TouchPhase.Moved, 300);
+		Game.Touch (TouchPhase.Began, 0);
+		Game.Touch (TouchPhase.Moved, 300);
 		Assert.Equal (300, player.sword.GetComponent<swordcontrol> ().minSwipeDistY);
 		Game.Frames (1);
 		Assert.Equal ("AtaqueDown", player.player.GetComponent<Animation> ().playing);
