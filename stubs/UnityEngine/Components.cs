@@ -50,8 +50,10 @@ namespace UnityEngine {
 		// A perspective from the field of view, until a script sets one.
 		public Matrix4x4 projectionMatrix {
 			get {
+				if (projection != null)
+					return projection.Value;
 				float f = 1 / MathF.Tan (fieldOfView * Mathf.Deg2Rad / 2), n = nearClipPlane, far = farClipPlane;
-				return projection ?? new Matrix4x4 (new N.Matrix4x4 (f / aspect, 0, 0, 0, 0, f, 0, 0,
+				return new Matrix4x4 (new N.Matrix4x4 (f / aspect, 0, 0, 0, 0, f, 0, 0,
 					0, 0, (far + n) / (n - far), 2 * far * n / (n - far), 0, 0, -1, 0));
 			}
 			set => projection = value;
