@@ -7,6 +7,8 @@ public class ArenaTests {
 
 	static void Enter () {
 		playersettings.level = playersettings.swordlevel = 1;
+		playersettings.skillslevel = 2;
+		playersettings.potionlevel = 3;
 		playersettings.xp = 0;
 		Game.Start ("Arena");
 		Game.Frames (1);
@@ -61,7 +63,7 @@ public class ArenaTests {
 	public void BothPlayersStateIsSent () {
 		Enter ();
 		Assert.StartsWith ("GetPlayerInfos(1, 0, 50, ", GameObject.Find ("Settings").GetComponent<NetworkView> ().lastSent);
-		Assert.StartsWith ("GetInfos(100, 100, 0, 1, ", GameObject.Find ("Player1").GetComponent<NetworkView> ().lastSent);
+		Assert.EndsWith (", 100, 0, 1, 2, 0, 3, 1, False)", GameObject.Find ("Player1").GetComponent<NetworkView> ().lastSent);
 		Assert.Null (GameObject.Find ("Player2").GetComponent<NetworkView> ().lastSent);
 	}
 }

@@ -8,6 +8,7 @@ public class QuestSceneTests {
 		playersettings.level = 1;
 		playersettings.xp = 0;
 		playersettings.swordlevel = swordlevel;
+		playersettings.skillslevel = playersettings.potionlevel = 1;
 		QuestGenerator.missiontype = scene.EndsWith ("Boss") ? 2 : 1;
 		QuestGenerator.spawnplace = 1;
 		QuestGenerator.defeatednumber = 0;
@@ -38,9 +39,9 @@ public class QuestSceneTests {
 	}
 
 	[Theory]
-	[InlineData ("Dungeon", 10, 14)]
-	[InlineData ("DungeonBoss", 20, 48)]
-	[InlineData ("ForestBoss", 10, 14)]
+	[InlineData ("Dungeon", 5, 7)]
+	[InlineData ("DungeonBoss", 10, 24)]
+	[InlineData ("ForestBoss", 5, 7)]
 	public void MonsterHitsTheTouchingPlayerAndTheGolemBossHarder (string scene, int least, int most) {
 		Player player = Enter (scene, 2);
 		dynamic monster = Game.Get<MonoBehaviour> (m => m.CompareTag ("Enemy"));
@@ -48,7 +49,7 @@ public class QuestSceneTests {
 			Assert.Equal (200f, (float)monster.HP);
 		monster.transform.position = player.transform.position + new Vector3 (0, 0, 1.5f);
 		float hp = player.HP;
-		for (int frame = 0; frame < 110 && player.HP > hp - 5; frame++)
+		for (int frame = 0; frame < 110 && player.HP > hp - 4; frame++)
 			Game.Frames (1);
 		Assert.InRange (hp - player.HP, least - 0.5f, most);
 	}

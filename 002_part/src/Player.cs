@@ -61,9 +61,9 @@ public class Player : MonoBehaviour
 		HP = playersettings.HP;
 		startHp = playersettings.HP;
 		MP = playersettings.MP;
-		level = playersettings.swordlevel;
-		skillslevel = playersettings.swordlevel;
-		potionlevel = playersettings.swordlevel;
+		level = playersettings.level;
+		skillslevel = playersettings.skillslevel;
+		potionlevel = playersettings.potionlevel;
 		swordlevel = playersettings.swordlevel;
 
 	}

@@ -62,9 +62,9 @@ public class playernetwork : MonoBehaviour
 		startHp = HP;
 		MP = ((int)(playersettings.MP));
 		XP = playersettings.xp;
-		level = playersettings.swordlevel;
-		skillslevel = playersettings.swordlevel;
-		potionlevel = playersettings.swordlevel;
+		level = playersettings.level;
+		skillslevel = playersettings.skillslevel;
+		potionlevel = playersettings.potionlevel;
 		swordlevel = playersettings.swordlevel;
 		skillefect = (ParticleSystem)sword.GetComponent ("ParticleSystem");
 		skillefect.emissionRate = 0;
