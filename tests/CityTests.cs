@@ -22,6 +22,7 @@ public class CityTests {
 		Assert.Equal (QuestGenerator.spawnscene == 1 ? "Dungeon" : "Forest", Application.loadedLevelName);
 		board = Game.Get<QuestGenerator> ();
 		Assert.False (board.CongCanvas.enabled);
+		Assert.Equal (10, QuestGenerator.defeatnumber);
 		QuestGenerator.defeatednumber = QuestGenerator.defeatnumber;
 		Game.Frames (1);
 		Assert.True (board.CongCanvas.enabled);
@@ -30,6 +31,7 @@ public class CityTests {
 		Game.Frames (1);
 		Assert.Equal (("City", 15f, 15, 0), (Application.loadedLevelName, playersettings.xp, playersettings.gold, QuestGenerator.missiontype));
 		Assert.Contains ("<gold>15</gold>", File.ReadAllText (GameData.SAVE_FILE));
+		QuestGenerator.defeatednumber = 3;
 		Game.Get<QuestGenerator> ().Quest ();
 		Game.Get<QuestGenerator> ().Play ();
 		Game.Frames (2);

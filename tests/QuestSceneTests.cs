@@ -11,7 +11,7 @@ public class QuestSceneTests {
 		playersettings.skillslevel = playersettings.potionlevel = 1;
 		QuestGenerator.missiontype = scene.EndsWith ("Boss") ? 2 : 1;
 		QuestGenerator.spawnplace = 1;
-		QuestGenerator.defeatednumber = 0;
+		QuestGenerator.defeatednumber = QuestGenerator.defeatnumber = 0;
 		Game.Start (scene);
 		Game.Frames (1);
 		return Game.Get<Player> ();

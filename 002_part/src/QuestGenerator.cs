@@ -20,8 +20,9 @@ public class QuestGenerator : MonoBehaviour {
 
 	void Start ()
 	{
-		// Overwritten by Quest, which sets 5 per level instead of 10.
-		defeatnumber = 10*playersettings.level;
+		// Only when no quest has set a target, so Quest's 5 per level stands in the mission scene.
+		if (defeatnumber == 0)
+			defeatnumber = 10*playersettings.level;
 		CongCanvas.enabled = false;
 		GameData.getInstance ();
 		GameData.load ();
@@ -85,6 +86,7 @@ public class QuestGenerator : MonoBehaviour {
 		spawnplace = Random.Range (1, 3);
 		missiontype = 1;
 		defeatnumber = 5*playersettings.level;
+		defeatednumber = 0;
 		GameData.getInstance ().save ();
 	}
 
