@@ -60,7 +60,7 @@ public class CityTests {
 	[Fact]
 	public void ShopBuysWhenGoldSufficesAndRefundsAtTheLowerLevel () {
 		playersettings.gold = 30;
-		playersettings.swordlevel = 1;
+		playersettings.swordlevel = playersettings.skillslevel = playersettings.potionlevel = 1;
 		Game.Start ("City");
 		var shop = Game.Get<UpdateItems> ();
 		Assert.Equal ("Needed Gold = 20", shop.swordgold.text);
@@ -70,6 +70,10 @@ public class CityTests {
 		Assert.Equal ((10, 2), (playersettings.gold, playersettings.swordlevel));
 		shop.downsword ();
 		Assert.Equal ((30, 1), (playersettings.gold, playersettings.swordlevel));
+		shop.downsword ();
+		shop.downskill ();
+		shop.downpotion ();
+		Assert.Equal ((30, 1, 1, 1), (playersettings.gold, playersettings.swordlevel, playersettings.skillslevel, playersettings.potionlevel));
 		Assert.Contains ("<gold>30</gold>", File.ReadAllText (GameData.SAVE_FILE));
 	}
 }

@@ -41,8 +41,10 @@ public class UpdateItems : MonoBehaviour {
 
 	public void downsword ()
 	{
-		// Refund uses the new, lower level, so level 3 to 2 returns 40, the price paid. No lower
-		// bound.
+		// Refund uses the new, lower level, so level 3 to 2 returns 40, the price paid. Level 1 is
+		// the lowest.
+		if (playersettings.swordlevel <= 1)
+			return;
 		playersettings.swordlevel--;
 		playersettings.gold += 20*playersettings.swordlevel;
 		GameData.getInstance ().save ();
@@ -59,6 +61,8 @@ public class UpdateItems : MonoBehaviour {
 
 	public void downskill ()
 	{
+		if (playersettings.skillslevel <= 1)
+			return;
 		playersettings.skillslevel--;
 		playersettings.gold += 20*playersettings.skillslevel;
 		GameData.getInstance ().save ();
@@ -75,6 +79,8 @@ public class UpdateItems : MonoBehaviour {
 	
 	public void downpotion ()
 	{
+		if (playersettings.potionlevel <= 1)
+			return;
 		playersettings.potionlevel--;
 		playersettings.gold += 20*playersettings.potionlevel;
 		GameData.getInstance ().save ();
