@@ -6,11 +6,11 @@ using UnityStandardAssets.CrossPlatformInput;
 [System.Serializable]
 public class playernetwork : MonoBehaviour
 {
-	public int HP = ((int)(100f));
-	public int startHp = ((int)(100f));
+	public float HP = 100f;
+	public float startHp = 100f;
 	public Image HPbar;
 	public Image HPbarNet;
-	public int MP = ((int)(100f));
+	public float MP = 100f;
 	public Image MPbar;
 	public float XP = 0.0001f;
 	public Image XPbar;
@@ -112,7 +112,8 @@ public class playernetwork : MonoBehaviour
 				dietime = 0;
 				mycanvas.enabled = true;
 			
-				playersettings.xp += 20 * Enemy.level / 2;
+				if (Enemy)
+					playersettings.xp += 20 * Enemy.level / 2;
 				playersettings.xp -= 10 * playersettings.level / 2;
 			}
 			
@@ -123,16 +124,17 @@ public class playernetwork : MonoBehaviour
 	
 		HPbar.fillAmount = HP / playersettings.HP;
 		MPbar.fillAmount = MP / playersettings.MP;
-		XPbar.fillAmount = XP / playersettings.xp;
+		XPbar.fillAmount = playersettings.xp / playersettings.startxp;
 		leveltext.text = string.Empty + playersettings.level;
 		XPvalue.text = playersettings.xp + " / " + playersettings.startxp;
 	
 		if (gameObject.GetComponent<NetworkView>().isMine) {
 			if (MP <= playersettings.MP)
-				MP = ((int)(MP + (0.5f * level)));
+				MP = MP + (0.5f * level);
 		
-			if (HP <= playersettings.HP)
-				HP = ((int)(HP + (0.01f * level)));
+			// Not while dead, so the respawn timer runs out.
+			if (HP > 0 && HP <= playersettings.HP)
+				HP = HP + (0.01f * level);
 		
 		}
 	
@@ -367,14 +369,14 @@ public class playernetwork : MonoBehaviour
 	
 	public virtual void OnTriggerEnter (Collider collide12)
 	{
-		if (collide12.gameObject.tag == "Player" && collide12.gameObject.name != this.gameObject.name)
+		if (collide12.gameObject.tag == "Player" && collide12.gameObject != this.gameObject)
 			Enemy = (playernetwork)collide12.gameObject.GetComponent("playernetwork");
 		
 	}
 	
 	public virtual void OnTriggerExit (Collider collide12)
 	{
-		if (collide12.gameObject.tag == "Player" && collide12.gameObject.name != this.gameObject.name)
+		if (collide12.gameObject.tag == "Player" && collide12.gameObject != this.gameObject)
 			Enemy = null;
 		
 	}
@@ -466,7 +468,7 @@ public class playernetwork : MonoBehaviour
 	}
 	
 	[RPC]
-	public virtual void GetInfos (int NewHP, int NewStartHP, int NewAnimations, int newLevel, int newskillslevel, int newskillnumber, int newpotionlevel, int newswordlevel, bool newattaked)
+	public virtual void GetInfos (float NewHP, float NewStartHP, int NewAnimations, int newLevel, int newskillslevel, int newskillnumber, int newpotionlevel, int newswordlevel, bool newattaked)
 	{
 		if (!gameObject.GetComponent<NetworkView>().isMine) {
 			HP = NewHP;
@@ -478,6 +480,7 @@ public class playernetwork : MonoBehaviour
 			potionlevel = newpotionlevel;
 			swordlevel = newswordlevel;
 			attaked = newattaked;
+			skill = newskillnumber != 0;
 		
 		}
 	}
