@@ -62,7 +62,7 @@ public class ArenaTests {
 		Assert.Equal ("You DiedRespawn Time1", Local.dietext.text);
 		Assert.False (Local.mycanvas.enabled);
 		Game.Frames (499);
-		Assert.Equal ((100, "", 5f), ((int)Local.HP, Local.dietext.text, playersettings.xp));
+		Assert.Equal ((100 + 0.01f, "", 5f), (Local.HP, Local.dietext.text, playersettings.xp));
 		Assert.True (Local.mycanvas.enabled);
 	}
 
