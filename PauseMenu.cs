@@ -19,8 +19,7 @@ public class PauseMenu : MonoBehaviour {
 	void Update ()
 	{
 		// Refreshed only while visible; boss progress always reads 0/1.
-		bool v = true;
-		if (QuestText.enabled == v) {
+		if (QuestText.enabled) {
 			if (QuestGenerator.missiontype == 1)
 				QuestText.text = "Defeated Monsters " + QuestGenerator.defeatednumber + "/" + QuestGenerator.defeatnumber;
 			if (QuestGenerator.missiontype == 2)

@@ -71,7 +71,6 @@ public class Player : MonoBehaviour
 	// Update is called once per frame
 	public new virtual void Update ()
 	{
-		bool g = true;
 		if (HP <= 0) {
 			Destroy (gameObject);
 			Application.LoadLevel ("city");
@@ -135,7 +134,7 @@ public class Player : MonoBehaviour
 		}
 	
 	
-		if (walk == g) {
+		if (walk) {
 			if (!attak)
 				animations = 1;
 		
@@ -145,7 +144,7 @@ public class Player : MonoBehaviour
 	
 	
 		
-		if (collide == g && BattleManager.enemyattak == g) {
+		if (collide && BattleManager.enemyattak) {
 		
 			BattleManager.enemyattak = false;
 			if (!BattleManager.boss) {
@@ -153,7 +152,7 @@ public class Player : MonoBehaviour
 				Debug.Log ("HpDamage");
 			}
 		
-			if (BattleManager.boss == g)
+			if (BattleManager.boss)
 				HP -= UnityEngine.Random.Range (10, 25) * level;
 		
 		}
@@ -169,7 +168,7 @@ public class Player : MonoBehaviour
 		
 		}
 	
-		if (skill == g) {
+		if (skill) {
 		
 			timeskill = timeskill + 1;
 			if (timeskill >= 150 * skillslevel) {
@@ -196,7 +195,7 @@ public class Player : MonoBehaviour
 		
 		
 		}
-		if (potionused == g) {
+		if (potionused) {
 			potiontime = potiontime + 1.111f;
 			potionimage.fillAmount = potiontime / 500;
 			if (potiontime >= 500) {

@@ -30,7 +30,6 @@ public class QuestGenerator : MonoBehaviour {
 
 	void Update ()
 	{
-		bool a = true;
 		// Shown every frame until Continue resets missiontype; reward text matches Continue's
 		// amounts.
 		if (defeatednumber >= defeatnumber && missiontype == 1)
@@ -39,7 +38,7 @@ public class QuestGenerator : MonoBehaviour {
 			CongTexts[0].text = "Xp + " + (15*playersettings.level/2);
 			CongTexts[1].text = "Gold + " + (15*playersettings.level/2);
 		}
-		if (bossdefeated == a && missiontype == 2)
+		if (bossdefeated && missiontype == 2)
 		{
 			CongCanvas.enabled = true;
 			CongTexts[0].text = "Xp + " + (25*playersettings.level/2);

@@ -29,7 +29,6 @@ public class golem : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		//ENEMIGO
-		bool k = true;
 		if(HP <=0){
 			// Integer division: level 1 awards 2 xp, level 3 awards 7. Destroy takes effect after
 			// this frame, so the rest of Update still runs.
@@ -40,7 +39,7 @@ public class golem : MonoBehaviour {
 		// Image clamps fillAmount to 0–1, so negative HP shows an empty bar.
 		HPbar.fillAmount  = HP/StartHP;
 				//ataque defensa
-			if(collide == k && BattleManager.playerattak ==k){
+			if(collide && BattleManager.playerattak){
 				// Clearing the shared flag lets one player attack hit only the first golem that
 				// reads it.
 				BattleManager.playerattak = false;

@@ -48,7 +48,6 @@ public class playernetwork : MonoBehaviour
 	// Use this for initialization
 	public new virtual void Start ()
 	{
-		bool a = true;
 		attaked = false;
 		if (gameObject.GetComponent<NetworkView>().isMine)
 			thiscamera.enabled = true;
@@ -70,14 +69,13 @@ public class playernetwork : MonoBehaviour
 		skillefect.emissionRate = 0;
 		potionimage.fillAmount = 0;
 		potionused = false;
-		if (networktruefalse.network == a)
+		if (networktruefalse.network)
 			dietext.text = string.Empty;
 	}
 
 	// Update is called once per frame
 	public new virtual void Update ()
 	{
-		bool g = true;
 		if (gameObject.GetComponent<NetworkView>().isMine) {
 			gameObject.GetComponent<NetworkView>().RPC ("GetInfos", RPCMode.OthersBuffered,
                      new object[]{HP,
@@ -174,7 +172,7 @@ public class playernetwork : MonoBehaviour
 		}
 	
 		if (gameObject.GetComponent<NetworkView>().isMine)
-		if (walk == g) {
+		if (walk) {
 			animations = 1;
 		
 		} else if (!walk && !attak) {
@@ -300,7 +298,7 @@ public class playernetwork : MonoBehaviour
 		}
 	
 		if (gameObject.GetComponent<NetworkView>().isMine)
-		if (skill == g) {
+		if (skill) {
 		
 			timeskill = timeskill + 1;
 			if (timeskill >= 150 * skillslevel) {
@@ -328,7 +326,7 @@ public class playernetwork : MonoBehaviour
 		
 		}
 		if (!gameObject.GetComponent<NetworkView>().isMine)
-		if (skill == g) {
+		if (skill) {
 		
 			timeskill = timeskill + 1;
 			if (skillnumber == 1)
@@ -353,7 +351,7 @@ public class playernetwork : MonoBehaviour
 		}
 	
 		if (gameObject.GetComponent<NetworkView>().isMine)
-		if (potionused == g) {
+		if (potionused) {
 			potiontime = potiontime + 1;
 			potionimage.fillAmount = potiontime / 500f;
 			if (potiontime >= 350) {

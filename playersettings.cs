@@ -37,7 +37,6 @@ public class playersettings : MonoBehaviour
 	// Update is called once per frame
 	public virtual void Update ()
 	{
-		bool a = true;
 		startxp = 25 * level * 2;
 
 		if (xp >= startxp) {
@@ -45,7 +44,7 @@ public class playersettings : MonoBehaviour
 			level = level + 1;
 
 		}
-		if (networktruefalse.network == a && GetComponent<NetworkView>().isMine)
+		if (networktruefalse.network && GetComponent<NetworkView>().isMine)
 			GetComponent<NetworkView>().RPC ("GetPlayerInfos", RPCMode.OthersBuffered,
                          new object[]{level,
                                     xp,
