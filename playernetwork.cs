@@ -57,9 +57,9 @@ public class playernetwork : MonoBehaviour
 			mycanvas.enabled = false;
 		
 		}
-		HP = ((int)(playersettings.HP));
+		HP = playersettings.HP;
 		startHp = HP;
-		MP = ((int)(playersettings.MP));
+		MP = playersettings.MP;
 		XP = playersettings.xp;
 		level = playersettings.level;
 		skillslevel = playersettings.skillslevel;
