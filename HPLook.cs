@@ -15,14 +15,14 @@ public partial class HPLook : MonoBehaviour {
 	/// </summary>
 	void GetPlayer()
 	{
-		GameObject[] p=GameObject.FindGameObjectsWithTag("Player");
-		foreach(GameObject q in p)
+		GameObject[] players=GameObject.FindGameObjectsWithTag("Player");
+		foreach(GameObject candidate in players)
 		{
 			// To make sure this isn't the "Player" you attached the script to and it was the "Player" playing the game, they need separate tags
-			if(q != this.gameObject)
+			if(candidate != this.gameObject)
 			{
 			// Grab the player from the tagged game object
-			player=q.transform;
+			player=candidate.transform;
 			}
 		}
 	}
@@ -35,10 +35,10 @@ public partial class HPLook : MonoBehaviour {
 			if(player != this.gameObject)
 			{
 				// Do the billboarding of the HP bar
-				Vector3 call= new Vector3(2*hpbar.position.x - player.position.x,2*hpbar.position.y - player.position.y,2*hpbar.position.z - player.position.z);
+				Vector3 awayFromPlayer= new Vector3(2*hpbar.position.x - player.position.x,2*hpbar.position.y - player.position.y,2*hpbar.position.z - player.position.z);
 				// Levelling y with the bar's own height keeps the bar upright instead of tilting.
-				call.y = hpbar.position.y;
-				hpbar.LookAt(call);
+				awayFromPlayer.y = hpbar.position.y;
+				hpbar.LookAt(awayFromPlayer);
 			}	
 			else
 			{

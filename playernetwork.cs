@@ -365,16 +365,16 @@ public class playernetwork : MonoBehaviour
 		}
 	}
 	
-	public virtual void OnTriggerEnter (Collider collide12)
+	public virtual void OnTriggerEnter (Collider other)
 	{
-		if (collide12.gameObject.tag == "Player" && collide12.gameObject != this.gameObject)
-			Enemy = (playernetwork)collide12.gameObject.GetComponent("playernetwork");
+		if (other.gameObject.tag == "Player" && other.gameObject != this.gameObject)
+			Enemy = (playernetwork)other.gameObject.GetComponent("playernetwork");
 		
 	}
 	
-	public virtual void OnTriggerExit (Collider collide12)
+	public virtual void OnTriggerExit (Collider other)
 	{
-		if (collide12.gameObject.tag == "Player" && collide12.gameObject != this.gameObject)
+		if (other.gameObject.tag == "Player" && other.gameObject != this.gameObject)
 			Enemy = null;
 		
 	}
