@@ -49,7 +49,7 @@ public class Player : MonoBehaviour
 
 
 	// Use this for initialization
-	public new virtual void Start ()
+	public virtual void Start ()
 	{
 		attaked = false;
 		GameData.getInstance();
@@ -69,7 +69,7 @@ public class Player : MonoBehaviour
 	}
 
 	// Update is called once per frame
-	public new virtual void Update ()
+	public virtual void Update ()
 	{
 		if (HP <= 0) {
 			Destroy (gameObject);

@@ -46,7 +46,7 @@ public class playernetwork : MonoBehaviour
 
 
 	// Use this for initialization
-	public new virtual void Start ()
+	public virtual void Start ()
 	{
 		attaked = false;
 		if (gameObject.GetComponent<NetworkView>().isMine)
@@ -74,7 +74,7 @@ public class playernetwork : MonoBehaviour
 	}
 
 	// Update is called once per frame
-	public new virtual void Update ()
+	public virtual void Update ()
 	{
 		if (gameObject.GetComponent<NetworkView>().isMine) {
 			gameObject.GetComponent<NetworkView>().RPC ("GetInfos", RPCMode.OthersBuffered,
